@@ -47,6 +47,7 @@ namespace Inspection.Base
             // "Success:Success:Success"; any other text counts as failure.
             if (Comms.Connect() && AGVS.Connect() == "Success:Success:Success")
             {
+                connectStates = true;
                 return true;
             }
             else {
@@ -65,6 +66,7 @@ namespace Inspection.Base
             // open.
             if (AGVS.Disconnect(Name.Ip1) && Comms.Dispose())
             {
+                connectStates = false;
                 return true;
             }
             else
@@ -392,7 +394,7 @@ namespace Inspection.Base
             NavigationPoint CtolTem1 = new NavigationPoint();
             NavigationPoint CtolTem2 = new NavigationPoint();
             // A null curve list yields an empty Path list. Every curve is typed as Bezier.
-            while (seerMap.AdvancedCurveList != null && PathCount < seerMap.AdvancedCurveList.Count-1)
+            while (seerMap.AdvancedCurveList != null && PathCount < seerMap.AdvancedCurveList.Count)
             {
                 basePath.Type = PathType.Bezier;
                 StatTem.Point = seerMap.AdvancedCurveList[PathCount].StartPos.Pos;

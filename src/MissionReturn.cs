@@ -1,0 +1,9 @@
+namespace Inspection.Base
+{
+    /// <summary>
+    /// 任务返回
+    /// </summary>
+    public class MissionReturn
+    {
+    }
+}
