@@ -51,6 +51,7 @@ namespace Inspection.Base
                 return true;
             }
             else {
+                Comms.Dispose();
                 return false;
             }
         }
@@ -62,9 +63,8 @@ namespace Inspection.Base
         /// <returns></returns>
         public override bool Disconnect(RobotConnect Name)
         {
-            // Comms.Dispose is skipped if AGVS.Disconnect fails, so the board link can remain
-            // open.
-            if (AGVS.Disconnect(Name.Ip1) && Comms.Dispose())
+            // Comms.Dispose runs even if AGVS.Disconnect fails, so the board link is always closed.
+            if (AGVS.Disconnect(Name.Ip1) & Comms.Dispose())
             {
                 connectStates = false;
                 return true;
