@@ -431,41 +431,41 @@ namespace Inspection.Base
         /// <returns></returns>
         public override RobotState GetRobotCurrentParameter()
         {
-            RobotState RobotStates = new RobotState();
-            RobotStates.Name = Name;
+            RobotState CurrentState = new RobotState();
+            CurrentState.Name = Name;
             // A missing mission name is shown as "无" so callers never receive null.
             if (MissionName == null)
-                RobotStates.MissionName = "无";
+                CurrentState.MissionName = "无";
             else
-                RobotStates.MissionName = MissionName;
+                CurrentState.MissionName = MissionName;
             
             // Temperature and humidity are always reported as 0.
-            RobotStates.Temperature = 0;
-            RobotStates.Humidity = 0;
-            RobotStates.TcpConnectState = connectStates;
+            CurrentState.Temperature = 0;
+            CurrentState.Humidity = 0;
+            CurrentState.TcpConnectState = connectStates;
             // Pose and status come from static fields on Seer.AGVController.RobotStates, not from
             // this instance. Every RobotSeers object therefore reports the same values.
-            RobotStates.Location = new Pose2D(Seer.AGVController.RobotStates.NavX,
-                Seer.AGVController.RobotStates.NavY, Seer.AGVController.RobotStates.NavA);
+            CurrentState.Location = new Pose2D(RobotStates.NavX,
+                RobotStates.NavY, RobotStates.NavA);
             // AutoMode is true only when both NavCurrentState and NavType are non-zero.
-            RobotStates.AutoMode = Convert.ToBoolean(Seer.AGVController.RobotStates.NavCurrentState)&& Convert.ToBoolean(Seer.AGVController.RobotStates.NavType);
+            CurrentState.AutoMode = Convert.ToBoolean(RobotStates.NavCurrentState)&& Convert.ToBoolean(RobotStates.NavType);
             // For any NavCurrentState other than 0, 1 or 2, WorkingState keeps its default value.
-            if (Seer.AGVController.RobotStates.NavCurrentState == 0)
-                RobotStates.WorkingState = RobotWorkingState.Sleep;
-            else if (Seer.AGVController.RobotStates.NavCurrentState == 1)
-                RobotStates.WorkingState = RobotWorkingState.Error;
-            else if (Seer.AGVController.RobotStates.NavCurrentState == 2)
-                RobotStates.WorkingState = RobotWorkingState.Working;
-            RobotStates.RobotSpeed = Seer.AGVController.RobotStates.ArmSpeed;
-            RobotStates.ElectricityQuantity = Seer.AGVController.RobotStates.Batterylevel;
-            RobotStates.NavCurrentState = Seer.AGVController.RobotStates.NavCurrentState;
-            RobotStates.OtherFaultCode = Seer.AGVController.RobotStates.ArmError;
-            RobotStates.OtherStateCode = Seer.AGVController.RobotStates.ArmState;
-            RobotStates.NavigatorErrorCode = Seer.AGVController.RobotStates.NavError;
-            RobotStates.NavigatorStateCode = Seer.AGVController.RobotStates.NavState;
-            RobotStates.MapLoadingState = Seer.AGVController.RobotStates.NavLoadState;
-            RobotStates.NavTrust= Seer.AGVController.RobotStates.NavTrust;
-            return RobotStates;
+            if (RobotStates.NavCurrentState == 0)
+                CurrentState.WorkingState = RobotWorkingState.Sleep;
+            else if (RobotStates.NavCurrentState == 1)
+                CurrentState.WorkingState = RobotWorkingState.Error;
+            else if (RobotStates.NavCurrentState == 2)
+                CurrentState.WorkingState = RobotWorkingState.Working;
+            CurrentState.RobotSpeed = RobotStates.ArmSpeed;
+            CurrentState.ElectricityQuantity = RobotStates.Batterylevel;
+            CurrentState.NavCurrentState = RobotStates.NavCurrentState;
+            CurrentState.OtherFaultCode = RobotStates.ArmError;
+            CurrentState.OtherStateCode = RobotStates.ArmState;
+            CurrentState.NavigatorErrorCode = RobotStates.NavError;
+            CurrentState.NavigatorStateCode = RobotStates.NavState;
+            CurrentState.MapLoadingState = RobotStates.NavLoadState;
+            CurrentState.NavTrust= RobotStates.NavTrust;
+            return CurrentState;
         }
 
 
