@@ -480,17 +480,17 @@ namespace Inspection.Base
             // therefore cannot be requested through this method.
             if(pose.X!=0||pose.Y!=0||pose.A != 0)
             {
-                AGVReposition aGVRrp = new AGVReposition();
-                aGVRrp.X = pose.X;
-                aGVRrp.Y = pose.Y;
-                aGVRrp.Angle= pose.A;
-                return AGVS.Reposition(aGVRrp) == AGVErrorCodeTypes.Success;
+                AGVReposition reposition = new AGVReposition();
+                reposition.X = pose.X;
+                reposition.Y = pose.Y;
+                reposition.Angle= pose.A;
+                return AGVS.Reposition(reposition) == AGVErrorCodeTypes.Success;
             }
             else
             {
-                AGVReposition aGVRrp = new AGVReposition();
-                aGVRrp.Home = true;
-                return AGVS.Reposition(aGVRrp) == AGVErrorCodeTypes.Success;
+                AGVReposition reposition = new AGVReposition();
+                reposition.Home = true;
+                return AGVS.Reposition(reposition) == AGVErrorCodeTypes.Success;
             }
         }
 
