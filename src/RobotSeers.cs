@@ -389,22 +389,22 @@ namespace Inspection.Base
             //路线加载
             List<BasePath> CurvesList = new List<BasePath>();
             BasePath basePath = new BasePath();
-            NavigationPoint StatTem = new NavigationPoint();
-            NavigationPoint EndTem = new NavigationPoint();
-            NavigationPoint CtolTem1 = new NavigationPoint();
-            NavigationPoint CtolTem2 = new NavigationPoint();
+            NavigationPoint startPoint = new NavigationPoint();
+            NavigationPoint endPoint = new NavigationPoint();
+            NavigationPoint controlPoint1 = new NavigationPoint();
+            NavigationPoint controlPoint2 = new NavigationPoint();
             // A null curve list yields an empty Path list. Every curve is typed as Bezier.
             while (seerMap.AdvancedCurveList != null && PathCount < seerMap.AdvancedCurveList.Count)
             {
                 basePath.Type = PathType.Bezier;
-                StatTem.Point = seerMap.AdvancedCurveList[PathCount].StartPos.Pos;
-                basePath.StartPoint = StatTem;
-                EndTem.Point = seerMap.AdvancedCurveList[PathCount].EndPos.Pos;
-                basePath.EndPoint = EndTem;
-                CtolTem1.Point = seerMap.AdvancedCurveList[PathCount].ControlPos1;
-                basePath.ControlPoint1 = CtolTem1;
-                CtolTem2.Point = seerMap.AdvancedCurveList[PathCount].ControlPos2;
-                basePath.ControlPoint2 = CtolTem2;
+                startPoint.Point = seerMap.AdvancedCurveList[PathCount].StartPos.Pos;
+                basePath.StartPoint = startPoint;
+                endPoint.Point = seerMap.AdvancedCurveList[PathCount].EndPos.Pos;
+                basePath.EndPoint = endPoint;
+                controlPoint1.Point = seerMap.AdvancedCurveList[PathCount].ControlPos1;
+                basePath.ControlPoint1 = controlPoint1;
+                controlPoint2.Point = seerMap.AdvancedCurveList[PathCount].ControlPos2;
+                basePath.ControlPoint2 = controlPoint2;
                 CurvesList.Add(basePath);
                 PathCount++;
             }
