@@ -1,7 +1,6 @@
 using Seer.AGVController;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Inspection.Base
 {
@@ -421,8 +420,7 @@ namespace Inspection.Base
         public override MissionReturn GetMissonReturn(string MissionName)
         {
             // Always returns a new, empty MissionReturn whatever the mission name.
-            MissionReturn mission=new MissionReturn();
-            return mission;
+            return new MissionReturn();
         }
 
         /// <summary>
@@ -531,7 +529,7 @@ namespace Inspection.Base
                 // wait, then navigation resumes. 0 pauses and resumes at once. Negative values
                 // other than -1 make Thread.Sleep throw ArgumentOutOfRangeException, leaving the
                 // robot paused.
-                AGVS.PauseNavi().ToString();
+                AGVS.PauseNavi();
                 System.Threading.Thread.Sleep(second * 1000);
                 return "暂停"+second.ToString()+ "后继续运行" + AGVS.ContinueNavi().ToString();
             }
